@@ -144,8 +144,8 @@ public class EnemyControler : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each call counts one shot toward the burst and costs the player one life. The bar scale is
-	/// taken before the decrement: life 50 gives 1.0, then life becomes 49.
+	/// Each call counts one shot toward the burst and costs the player one life. The life is taken
+	/// first, so the bar shows what is left: life 50 becomes 49, and the bar 0.98.
 	/// </summary>
 	public void FireMomentEnemy(){
 		print ("FireMomentEnemy");
@@ -159,10 +159,10 @@ public class EnemyControler : MonoBehaviour {
 		Invoke ("MuzzleDestroy", .15f);
 		fireCounter = fireCounter + 1;
 		if (player.GetComponent<Controler> ().life > 0) {
+			player.GetComponent<Controler> ().life = player.GetComponent<Controler> ().life -1;
 			float t = player.GetComponent<Controler> ().life;
 			t = t / 50f;
 			can.transform.GetChild (9).transform.GetChild (0).transform.localScale= new Vector3(t, .8f, 1f);
-			player.GetComponent<Controler> ().life = player.GetComponent<Controler> ().life -1;
 		}
 	}
 

@@ -33,8 +33,7 @@ public class time_time : MonoBehaviour {
 			
 			// Seconds used so far. For example, a total of 120 with 90 left gives 30.
 			PlayerPrefs.SetInt("waqt",(int)-(time_left-total_time));   // To track of How much time player has used
-			 // Seconds are not zero-padded, so 65 seconds left shows "1:5".
-			 waqt.text=minutes.ToString()+":"+seconds.ToString();   // Updates the current timer
+			 waqt.text=minutes.ToString()+":"+seconds.ToString("00");   // Updates the current timer
 			}
 
 		void LoadGameOverTime(){
