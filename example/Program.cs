@@ -88,9 +88,9 @@ public static class Program {
 		Engine.EndFrame();
 	}
 
-	/// Runs the frames, with OnTriggerStay from other on every physics step.
+	/// Runs the frames, with OnTriggerStay from other on every physics step while it is active.
 	public static void Stay(GameObject target, GameObject other, float seconds) {
-		Action stay = () => target.SendMessage("OnTriggerStay", other.GetComponent<Collider>());
+		Action stay = () => { if (other.activeInHierarchy) target.SendMessage("OnTriggerStay", other.GetComponent<Collider>()); };
 		Engine.Stepped += stay;
 		Engine.Run(seconds);
 		Engine.Stepped -= stay;
@@ -126,6 +126,7 @@ public static class Program {
 
 	static string Format(object value) {
 		if (value == null || (value is UnityEngine.Object o && !o)) return "null";
+		if (value is UnityEngine.Object) return value.ToString();
 		if (value is IDictionary d) return "{" + string.Join(", ", d.Keys.Cast<object>().Select(k => k + "=" + Format(d[k]))) + "}";
 		if (value is IEnumerable e && !(value is string)) return "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]";
 		return value is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : value.ToString();

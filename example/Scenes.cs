@@ -25,7 +25,10 @@ public static class Scenes {
 	/// An object with the given components, under a parent (or at the root).
 	public static GameObject Make(string name, GameObject parent, params Type[] components) {
 		GameObject g = new GameObject(name);
-		if (parent != null) g.transform.parent = parent.transform;
+		if (parent != null) {
+			g.transform.parent = parent.transform;
+			g.transform.localPosition = Vector3.zero;
+		}
 		foreach (Type type in components) g.AddComponent(type);
 		return g;
 	}

@@ -43,7 +43,7 @@ namespace UnityEngine {
 		/// The enabled camera tagged MainCamera on an active object.
 		public static Camera main {
 			get {
-				return Engine.Objects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
+				return Engine.Objects(true).Where(g => g.tag == "MainCamera")
 					.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
 			}
 		}
@@ -171,7 +171,7 @@ namespace UnityEngine {
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Engine.Objects().Where(g => g.activeInHierarchy && g.layer != 2).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled)) {
+			foreach (Collider c in Engine.Objects(true).Where(g => g.layer != 2).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled)) {
 				Vector3 o = origin - c.transform.TransformPoint(c.center), h = Vector3.Scale(c.Box(), c.transform.lossyScale) / 2;
 				float[] from = { o.x, o.y, o.z }, along = { d.x, d.y, d.z }, half = { Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z) };
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -191,7 +191,7 @@ namespace UnityEngine {
 		}
 
 		internal static void Step(float dt) {
-			foreach (Rigidbody body in Engine.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) body.Step(dt);
+			foreach (Rigidbody body in Engine.Objects(true).SelectMany(g => g.components.OfType<Rigidbody>())) body.Step(dt);
 		}
 	}
 }

@@ -103,7 +103,7 @@ namespace UnityEngine {
 
 		/// An active object by name, at any depth.
 		public static GameObject Find(string name) {
-			return Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return Engine.Objects(true).FirstOrDefault(g => g.name == name);
 		}
 	}
 
