@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// Starts each test as the example starts the game: the scenes registered, the engine reset.
-public abstract class GameTest {
+public abstract class GameTest : IDisposable {
 	protected GameTest() {
 		Engine.Out = TextWriter.Null;
 		Scenes.Register();
@@ -14,6 +16,9 @@ public abstract class GameTest {
 		EnemyControler.flagDeadEnemyCounter = 0;
 		MainMenuButtonAnimation.numberOfObjects = 0;
 	}
+
+	/// No script threw.
+	public void Dispose() { Assert.DoesNotContain(Engine.Printed, line => line.StartsWith("error:")); }
 
 	/// Loads the scene and runs its first frames.
 	protected static void Load(string scene, float seconds = 0.02f) {
@@ -25,6 +30,7 @@ public abstract class GameTest {
 	protected static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
 	protected static bool Shown(string path) { return Find(path).activeSelf; }
 	protected static bool Printed(string line) { return Engine.Printed.Contains(line); }
+	protected static int Count(string line) { return Engine.Printed.Count(l => l == line); }
 
 	protected static void Send(string path, string message, string other = null, float speed = 0f) {
 		Program.Send(Find(path), message, other == null ? null : Find(other), speed);
