@@ -11,7 +11,6 @@ using UnityEngine;
 public static class Program {
 
 	public static void Main() {
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
 		Engine.Load("GameBox");

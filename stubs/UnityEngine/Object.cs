@@ -24,8 +24,8 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		/// Destroys the object at the end of the frame.
-		public static void Destroy(Object o) { Engine.Destroy(o); }
+		/// Destroys the object at the end of the frame (the scripts destroy only GameObjects).
+		public static void Destroy(Object o) { Engine.Destroy((GameObject)o); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject copy = Engine.Copy((GameObject)original, null);
@@ -167,7 +167,6 @@ namespace UnityEngine {
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		/// Setting the parent keeps the world position and rotation.
