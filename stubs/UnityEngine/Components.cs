@@ -162,7 +162,6 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics {
@@ -185,7 +184,7 @@ namespace UnityEngine {
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (near < 0 || near > far || near >= maxDistance || (hitInfo.collider != null && near >= hitInfo.distance)) continue;
-				hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+				hitInfo = new RaycastHit { collider = c, distance = near };
 			}
 			return hitInfo.collider != null;
 		}
