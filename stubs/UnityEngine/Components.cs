@@ -25,13 +25,9 @@ namespace UnityEngine {
 
 	public class PhysicMaterial : Object { }
 
-	public class Renderer : Component {
-		public bool enabled = true;
-	}
+	public class Renderer : Component { }
 
-	public class SpriteRenderer : Renderer {
-		public Sprite sprite;
-	}
+	public class SpriteRenderer : Renderer { }
 
 	public class RectTransform : Component {
 		public Vector2 sizeDelta;
@@ -93,23 +89,21 @@ namespace UnityEngine {
 
 	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Acceleration, VelocityChange }
 
 	/// Its velocity moves its object every physics step, with gravity down to the ground plane y = 0.
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) {
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) force = force / mass;
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) force = force * Time.fixedDeltaTime;
+		public void AddForce(Vector3 force, ForceMode mode) {
+			if (mode == ForceMode.Acceleration) force = force * Time.fixedDeltaTime;
 			velocity += force;
 		}
 
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) {
+		public void AddRelativeForce(Vector3 force, ForceMode mode) {
 			AddForce(transform.TransformDirection(force), mode);
 		}
 

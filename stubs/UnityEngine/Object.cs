@@ -158,7 +158,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component, IEnumerable {
 		Vector3 localPos;
@@ -204,7 +204,7 @@ namespace UnityEngine {
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 translation, Space relativeTo = Space.Self) {
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+			position += TransformDirection(translation);
 		}
 
 		public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
