@@ -33,6 +33,7 @@ public static class Program {
 				break;
 			case "load":
 				Engine.Load(w[1]);
+				Engine.Frame();
 				break;
 			case "send":
 				GameObject target = Find(w[1]), other = w.Length > 3 ? Find(w[3]) : null;
@@ -56,6 +57,10 @@ public static class Program {
 			case "pref":
 				if (w.Length > 2) Pref(w[1], w[2]);
 				else Console.WriteLine(w[1] + " = " + (PlayerPrefs.Get(w[1]) ?? "(unset)"));
+				break;
+			case "screen":
+				Screen.width = int.Parse(w[1]);
+				Screen.height = int.Parse(w[2]);
 				break;
 			case "show":
 				GameObject shown = Find(w[1]);
@@ -110,9 +115,11 @@ public static class Program {
 		else PlayerPrefs.SetString(key, value);
 	}
 
-	/// The object's state, and each component's public fields and properties of its own class.
+	/// The object's state (its position, rotation and local scale to four places), and each
+	/// component's public fields and properties of its own class.
 	static void Show(GameObject g) {
-		Console.WriteLine(g.name + ": " + (g.activeSelf ? "active" : "inactive") + ", position " + g.transform.position + ", rotation " + g.transform.eulerAngles);
+		Transform t = g.transform;
+		Console.WriteLine(g.name + ": " + (g.activeSelf ? "active" : "inactive") + ", position " + Places(t.position) + ", rotation " + Places(t.eulerAngles) + ", scale " + Places(t.localScale));
 		foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Transform))) {
 			Type type = c.GetType();
 			BindingFlags own = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
@@ -122,6 +129,8 @@ public static class Program {
 			Console.WriteLine("  " + type.Name + state + ": " + string.Join(", ", members));
 		}
 	}
+
+	static string Places(Vector3 v) { return string.Format("({0:0.####}, {1:0.####}, {2:0.####})", v.x, v.y, v.z); }
 
 	static string Format(object value) {
 		if (value == null || (value is UnityEngine.Object o && !o)) return "null";

@@ -134,7 +134,6 @@ public static class Scenes {
 
 		Make("Steering Camera", null);
 		Make("RagDoll", null);
-		Make("Main Camera", null, typeof(Camera)).tag = "MainCamera";
 		GameObject triggers = Make("MissionTriggers", null);
 		foreach (string mission in new[] { "Fire", "Drive", "Delivery" })
 			At(Box(Make(mission, triggers), "MissionTrigger" + mission, true), -30f, 0f, -30f);
@@ -157,6 +156,8 @@ public static class Scenes {
 		AimPoint aim = aimCamera.GetComponent<AimPoint>();
 		aim.aimWhite = new Texture2D(32, 32) { name = "aimWhite" };
 		aim.aimRed = new Texture2D(32, 32) { name = "aimRed" };
+		// The game's follow camera goes with the player, behind and above it.
+		At(Make("Main Camera", player, typeof(Camera)), 0f, 3f, -6f).tag = "MainCamera";
 		GameObject pistol = Hidden(Make("Pistol", Make("RigPistolRight", null)));
 		Make("Muzzle", pistol);
 		player.GetComponent<PlayerController>().arsenal = new[] { Arsenal("Empty"), Arsenal("One Pistol", pistol) };
@@ -193,7 +194,8 @@ public static class Scenes {
 		At(Box(Make("1", way), "WaypointsP", true), 25f, 0f, 0f);
 		GameObject pedestrian = At(Box(Make("Pedestrian", null, typeof(Padestrains), typeof(Animator), typeof(Rigidbody)), "Pedestrian", false), 10f, 0f, 0f);
 		pedestrian.GetComponent<Padestrains>().wayPoints = way;
-		pedestrian.GetComponent<Animator>().SetFloat("Speed", 1f);
+		// Its controller walks (Speed 1) until it idles or dies.
+		pedestrian.GetComponent<Animator>().Control(a => a.SetFloat("Speed", a.GetBool("Idle") || a.GetBool("IsDead") ? 0f : 1f));
 
 		GameObject trafficWay = Make("TrafficWay", null);
 		At(Box(Make("0", trafficWay), "WaypointsT", true), -20f, 0f, 60f);
@@ -206,7 +208,7 @@ public static class Scenes {
 		movin.waypoints = trafficWay.transform;
 		movin.wheels = new[] { "0", "1", "2", "3" }.Select(w => Make(w, traffic).transform).ToArray();
 
-		GameObject agent = At(Make("Agent", null), 0f, 0f, -10f);
+		GameObject agent = At(Make("Agent", null), 10f, 0f, -10f);
 		Make("Body", agent, typeof(CapsuleCollider));
 		Make("Marker", agent, typeof(LookAtCamera));
 		Make("Flash", null, typeof(MuzzleDestroy));
@@ -235,7 +237,8 @@ public static class Scenes {
 			enemy.GetComponent<CapsuleCollider>().center = new Vector3(0f, 1f, 0f);
 			enemy.GetComponent<EnemyControler>().wayPoints = waypoints;
 			enemy.GetComponent<EnemyControler>().life = 3;
-			enemy.GetComponent<Animator>().SetFloat("Speed", 1f);
+			// Its controller runs at Run, and stands while it fires.
+			enemy.GetComponent<Animator>().Control(a => a.SetFloat("Speed", a.GetBool("Fire") ? 0f : a.GetFloat("Run")));
 			// The rig reaches the muzzle down child indices 0/0/2/0/2/0/0/0/0/0.
 			GameObject bone = Make("Rig", enemy);
 			foreach (int index in new[] { 0, 2, 0, 2, 0, 0, 0, 0, 0 }) {

@@ -123,6 +123,7 @@ public class LevelTests : GameTest {
 		Engine.Run(0.02f);
 		Assert.True(enemy.triggerArea && Get<Animator>("EnemyGroup/0/Enemy1").GetBool("Fire"));
 		Assert.Equal(180f, Find("EnemyGroup/0/Enemy1").transform.eulerAngles.y, 1);
+		float standing = Position("EnemyGroup/0/Enemy1").z;
 		for (int shot = 0; shot < 3; shot++) Send("EnemyGroup/0/Enemy1", "FireMomentEnemy");
 		Assert.Equal(3, Count("sound AK47"));
 		Assert.Equal(47f, Get<Controler>("Player").life);
@@ -131,8 +132,11 @@ public class LevelTests : GameTest {
 		Assert.False(Get<Animator>("EnemyGroup/0/Enemy1").GetBool("Fire"));
 		Engine.Run(8f);
 		Assert.Equal(0, enemy.fireCounter);
+		Assert.Equal(standing, Position("EnemyGroup/0/Enemy1").z);
 		Send("EnemyGroup/0/Enemy1/Range", "OnTriggerExit", "Player");
+		Engine.Run(1f);
 		Assert.False(enemy.triggerArea);
+		Assert.InRange(Position("EnemyGroup/0/Enemy1").z, standing + 0.9f, standing + 1.1f);
 	}
 
 	[Fact]
@@ -288,6 +292,9 @@ public class LevelTests : GameTest {
 		Assert.Equal(0, walker.index);
 		Send("Pedestrian", "OnCollisionEnter", "Traffic");
 		Assert.True(walker.stop && Get<Animator>("Pedestrian").GetBool("Idle"));
+		Vector3 halted = Position("Pedestrian");
+		Engine.Run(1f);
+		Assert.Equal(halted, Position("Pedestrian"));
 		Send("Pedestrian", "OnCollisionEnter", "Player");
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Get<Rigidbody>("Pedestrian").constraints);
 		Send("Pedestrian", "OnCollisionEnter", "Vehicles/Car", 9f);
@@ -386,14 +393,16 @@ public class LevelTests : GameTest {
 		Load("Level1");
 		Assert.False(Get<CapsuleCollider>("Agent/Body").enabled);
 		Assert.True(Get<BoxCollider>("Agent/Body").isTrigger);
-		Find("Main Camera").transform.position = new Vector3(10f, 5f, -10f);
-		Engine.Run(0.02f);
-		Assert.Equal(new Vector3(0f, 90f, 0f).ToString(), Find("Agent/Marker").transform.eulerAngles.ToString());
-		Find("Main Camera").SetActive(false);
+		GameObject main = Find("Player/Main Camera"), marker = Find("Agent/Marker");
+		Func<GameObject, float> yawTo = camera => {
+			Vector3 to = camera.transform.position - marker.transform.position;
+			return Mathf.Repeat(Mathf.Rad2Deg * (float)Math.Atan2(to.x, to.z), 360f);
+		};
+		Assert.Equal(yawTo(main), marker.transform.eulerAngles.y, 2);
 		EnterCar();
 		Engine.Run(0.04f);
-		Vector3 to = Position("Ccam/CarCamera") - Position("Agent/Marker");
-		Assert.Equal(Mathf.Repeat(Mathf.Rad2Deg * (float)Math.Atan2(to.x, to.z), 360f), Find("Agent/Marker").transform.eulerAngles.y, 2);
+		Assert.False(main.activeInHierarchy);
+		Assert.Equal(yawTo(Find("Ccam/CarCamera")), marker.transform.eulerAngles.y, 2);
 	}
 
 	[Fact]

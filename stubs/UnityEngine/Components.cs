@@ -67,9 +67,15 @@ namespace UnityEngine {
 		}
 	}
 
-	/// Parameters only: no state machine runs.
+	/// Parameters only: no state machine runs. The host may give the controller's part, which sets
+	/// parameters from the others each frame, before OnAnimatorMove.
 	public class Animator : Behaviour {
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		Action<Animator> controller;
+
+		public void Control(Action<Animator> rules) { controller = rules; }
+
+		internal void Apply() { if (enabled && controller != null) controller(this); }
 
 		public IDictionary<string, object> parameters { get { return values; } }
 
