@@ -148,7 +148,7 @@ public class Controler : MonoBehaviour {
 			anim.SetTrigger ("Death");
 			canvas.transform.GetChild (14).gameObject.SetActive (true);
 			canvas.transform.GetChild (10).gameObject.SetActive (true);
-			PlayerPrefs.SetInt ("Aim", 0);
+			PlayerPrefs.SetInt ("Aim", 1);
 		}
 	}
 	void MuzzleDestroy(){

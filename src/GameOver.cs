@@ -16,7 +16,6 @@ public class GameOver : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PlayerPrefs.SetInt ("RateUs", 1);
 		click = Resources.Load ("Click") as AudioClip;
 		AdmobAd.Instance().LoadBannerAd(AdmobAd.BannerAdType.SmartBanner, AdmobAd.AdLayout.AdLayoutBottom);
 		AdmobAd.Instance().ShowBannerAd();

@@ -57,6 +57,7 @@ public class Movin : MonoBehaviour {
 		if (col.gameObject.name == "Player" || col.gameObject.tag == "TrafficCars" || col.gameObject.tag == "Driveable" || col.gameObject.tag == "Enemy") {
 
 			drive = true;
+			CancelInvoke ("StartCarAgain");
 			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 
 		}

@@ -472,6 +472,7 @@ public class UIController : MonoBehaviour {
 		
 		// Must come before the Invokes below. With timeScale at 0 they would never fire.
 		Time.timeScale=1;
+		CancelInvoke("StopTime");   // a confirm within 0.5 s of Accept would otherwise stop time again
 
 		yourMission.GetComponent<Animator>().SetBool("Close",true);
 		

@@ -78,6 +78,7 @@ public class VehicleSelection : MonoBehaviour {
 				PlayerPrefs.SetInt("SelectedCar",2);
 				lok.gameObject.SetActive(false);
 				next.SetActive(true);
+				instruction.text=" ";
 			}
 			
 			else{

@@ -15,6 +15,7 @@ public class GameOverTests : GameTest {
 		SetInt("UnlockedLevel", 5);
 		Load("GameOver");
 		Assert.True(Shown("GameOver/Panels/Win") && Shown("GameOver/Panels/Win/Stars/Star1") && Shown("GameOver/Panels/Win/Next"));
+		Assert.True(Shown("RateUs"));
 		Send("GameOver", "Next");
 		Assert.True(Printed("Unity Ads: ad shown") && GetInt("AdColony") == 1 && Printed("scene Level1"));
 		Assert.Equal(12, GetInt("LevelCondition") + GetInt("UnlockedLevel"));

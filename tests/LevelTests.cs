@@ -175,6 +175,11 @@ public class LevelTests : GameTest {
 		Assert.True(Time.timeScale == 1f && !Shown("MissionTriggers") && !Shown("Canvas/YourMission"));
 		ShownChild("PackageDelivery");
 		Assert.Equal(1, GetInt("Demo"));
+		Send("UIControl", "Accept");
+		Engine.Run(0.2f);
+		Send("UIControl", "YourMissionOk");
+		Engine.Run(0.6f);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

@@ -144,12 +144,14 @@ namespace UnityEngine {
 		/// Calls the named method after the given seconds of scaled time.
 		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, null, time); }
 
+		public void CancelInvoke(string methodName) { Engine.Cancel(this, methodName, false); }
+
 		public void StartCoroutine(string methodName) {
 			IEnumerator routine = Engine.Method(GetType(), methodName)?.Invoke(this, null) as IEnumerator;
 			if (routine != null) Engine.Resume(this, methodName, routine);
 		}
 
-		public void StopCoroutine(string methodName) { Engine.Cancel(this, methodName); }
+		public void StopCoroutine(string methodName) { Engine.Cancel(this, methodName, true); }
 
 		internal override Component CopyFor(GameObject owner) {
 			MonoBehaviour m = (MonoBehaviour)base.CopyFor(owner);
