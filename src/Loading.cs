@@ -20,7 +20,7 @@ public class Loading : MonoBehaviour {
 	
 		
 		// Keeps the screen from dimming during play.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 }

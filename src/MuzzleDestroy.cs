@@ -9,9 +9,9 @@ public class MuzzleDestroy : MonoBehaviour
 	{
 		time += Time.deltaTime;
 		// Lives about 0.3 s, counted up from the Inspector value of time.
-		if ((double)time > 0.3)
+		if (time > 0.3)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -31,9 +31,9 @@ public class Padestrains : MonoBehaviour
 	public void Patroling()
 	{
 		// Faces the current waypoint child; OnAnimatorMove then walks forward along this facing.
-		base.transform.LookAt(wayPoints.transform.GetChild(index).transform.position);
+		transform.LookAt(wayPoints.transform.GetChild(index).transform.position);
 		// Keeps yaw only, so height differences between waypoints never tilt the pedestrian.
-		base.transform.localEulerAngles = new Vector3(0f, base.transform.localEulerAngles.y, 0f);
+		transform.localEulerAngles = new Vector3(0f, transform.localEulerAngles.y, 0f);
 	}
 
 	private void OnTriggerEnter(Collider col)
@@ -83,7 +83,7 @@ public class Padestrains : MonoBehaviour
 		// Speed.
 		if (anim.GetFloat("Speed") > 0f)
 		{
-			base.transform.Translate(Vector3.forward * Time.deltaTime * anim.GetFloat("Speed"), Space.Self);
+			transform.Translate(Vector3.forward * Time.deltaTime * anim.GetFloat("Speed"), Space.Self);
 		}
 	}
 

@@ -10,14 +10,14 @@ public class SoundPoing : MonoBehaviour
 
 	private void Start()
 	{
-		aud = base.gameObject.AddComponent<AudioSource>();
-		poing = (Resources.Load("Click") as AudioClip);
+		aud = gameObject.AddComponent<AudioSource>();
+		poing = Resources.Load("Click") as AudioClip;
 	}
 
 	public void SoundMoment()
 	{
 		// Silent while the Animator's Close flag is set, so closing makes no click.
-		if (!base.transform.GetComponent<Animator>().GetBool("Close"))
+		if (!transform.GetComponent<Animator>().GetBool("Close"))
 		{
 			aud.PlayOneShot(poing);
 		}

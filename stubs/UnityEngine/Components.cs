@@ -25,9 +25,7 @@ namespace UnityEngine {
 
 	public class PhysicMaterial : Object { }
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer { }
+	public class SpriteRenderer : Component { }
 
 	public class RectTransform : Component {
 		public Vector2 sizeDelta;

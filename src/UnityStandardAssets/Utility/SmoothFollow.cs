@@ -36,17 +36,17 @@ namespace UnityStandardAssets.Utility
 			}
 			float targetRotationAngle = target.eulerAngles.y;
 			float targetHeight = target.position.y + height;
-			float currentRotationAngle = base.transform.eulerAngles.y;
-			float currentHeight = base.transform.position.y;
+			float currentRotationAngle = transform.eulerAngles.y;
+			float currentHeight = transform.position.y;
 			// Damping is a rate per second; zero freezes angle or height at their current values.
 			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, targetRotationAngle, rotationDamping * Time.deltaTime);
 			currentHeight = Mathf.Lerp(currentHeight, targetHeight, heightDamping * Time.deltaTime);
 			Quaternion rotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 			// Distance behind the target is exact every frame; only angle and height are smoothed.
-			base.transform.position = target.position;
-			base.transform.position -= rotation * Vector3.forward * distance;
-			base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
-			base.transform.LookAt(target);
+			transform.position = target.position;
+			transform.position -= rotation * Vector3.forward * distance;
+			transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+			transform.LookAt(target);
 		}
 	}
 }
