@@ -223,8 +223,7 @@ public class Controler : MonoBehaviour {
 		GameObject effect = Instantiate (Resources.Load ("Gun"), new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 		effect.transform.parent = muzzlePosition.transform.GetChild(0).transform.GetChild(0);
 		effect.transform.localPosition = new Vector3 (0f, 0f, 0f);
-		Vector3 origEuler = new Vector3(0, 180, 270);
-		effect.transform.localEulerAngles = origEuler;
+		effect.transform.localEulerAngles = new Vector3(0, 180, 270);
 		Invoke ("MuzzleDestroy", 0.15f);
 
 		if (aimCamera.GetComponent<AimPoint> ().currentEnemy != null) {

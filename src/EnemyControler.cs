@@ -153,8 +153,7 @@ public class EnemyControler : MonoBehaviour {
 		GameObject g = Instantiate (Resources.Load("Gun"), new Vector3(0f, 0f, 0f), Quaternion.identity)as GameObject;
 		g.transform.parent = muzzlePosition.transform;
 		g.transform.localPosition = new Vector3(0f, 0f, 0f);
-		Vector3 v = new Vector3 (0f, 0f, 0f);
-		g.transform.localEulerAngles = v;
+		g.transform.localEulerAngles = new Vector3 (0f, 0f, 0f);
 		// The muzzle flash is removed after 0.15 seconds.
 		Invoke ("MuzzleDestroy", .15f);
 		fireCounter = fireCounter + 1;
